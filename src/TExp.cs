@@ -3,7 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using TheBlunt;
 
 namespace Trulla.Core
 {

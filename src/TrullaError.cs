@@ -15,13 +15,13 @@ namespace Trulla.Core
     public sealed class TrullaError : IEquatable<TrullaError>, IStructuralEquatable, IComparable<TrullaError>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal TheBlunt.Range rangeField;
+        internal Range rangeField;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal string messageField;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public TheBlunt.Range range
+        public Range range
         {
             [DebuggerNonUserCode]
             get
@@ -45,7 +45,7 @@ namespace Trulla.Core
         /// reads them by reflection.
         /// </summary>
         [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(TrullaError))]
-        public TrullaError(TheBlunt.Range range, string message)
+        public TrullaError(Range range, string message)
         {
             rangeField = range;
             messageField = message;

@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Trulla.Core.Ast;
-using Trulla.Core.Inference;
 
 namespace Trulla.Core.Solver;
 
