@@ -13,6 +13,7 @@ namespace Trulla.Core
     /// </summary>
     [Serializable]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract class TExp : IEquatable<TExp>, IStructuralEquatable, IComparable<TExp>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -30,6 +31,7 @@ namespace Trulla.Core
             this._tag = _tag;
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static TExp NewText(string item)
         {
             return new Text(item);
@@ -40,6 +42,7 @@ namespace Trulla.Core
             get { return Tag == 0; }
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
         public static TExp NewHole(TVal<MemberExp> item)
         {
             return new Hole(item);
@@ -50,6 +53,7 @@ namespace Trulla.Core
             get { return Tag == 1; }
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
         public static TExp NewFor(TVal<string> _ident, TVal<MemberExp> _exp, PVal<FSharpOption<string>> _sep, FSharpList<TExp> _body)
         {
             return new For(_ident, _exp, _sep, _body);
@@ -60,6 +64,7 @@ namespace Trulla.Core
             get { return Tag == 2; }
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
         public static TExp NewIf(TVal<MemberExp> _cond, FSharpList<TExp> _body)
         {
             return new If(_cond, _body);
@@ -70,6 +75,7 @@ namespace Trulla.Core
             get { return Tag == 3; }
         }
 
+        [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
         public static TExp NewElse(TVal<MemberExp> _cond, FSharpList<TExp> _body)
         {
             return new Else(_cond, _body);
@@ -354,6 +360,7 @@ namespace Trulla.Core
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
             public string Item
             {
                 get { return item; }
@@ -371,6 +378,7 @@ namespace Trulla.Core
                 this.item = item;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
             public TVal<MemberExp> Item
             {
                 get { return item; }
@@ -397,21 +405,25 @@ namespace Trulla.Core
                 this._body = _body;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             public TVal<string> ident
             {
                 get { return _ident; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 1)]
             public TVal<MemberExp> exp
             {
                 get { return _exp; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 2)]
             public PVal<FSharpOption<string>> sep
             {
                 get { return _sep; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 2, 3)]
             public FSharpList<TExp> body
             {
                 get { return _body; }
@@ -431,11 +443,13 @@ namespace Trulla.Core
                 this._body = _body;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
             public TVal<MemberExp> cond
             {
                 get { return _cond; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 3, 1)]
             public FSharpList<TExp> body
             {
                 get { return _body; }
@@ -455,11 +469,13 @@ namespace Trulla.Core
                 this._body = _body;
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
             public TVal<MemberExp> cond
             {
                 get { return _cond; }
             }
 
+            [CompilationMapping(SourceConstructFlags.Field, 4, 1)]
             public FSharpList<TExp> body
             {
                 get { return _body; }

@@ -2,21 +2,20 @@ using System;
 using Microsoft.FSharp.Collections;
 using Trulla.Core;
 using Xunit;
+using static Trulla.Core.Tests.Values;
 using Range = Trulla.Core.Range;
 
 namespace Trulla.Core.Tests
 {
     public class RangeTests
     {
-        internal static Range Span(long start, long end) => new Range(new Position(start), new Position(end));
-
         [Fact]
         public void MergeSpansTheEarliestStartToTheLatestEnd()
         {
-            Range merged = Parsing.Range.merge(ListModule.OfArray(new[] { Span(4, 9), Span(2, 6) }));
+            Range merged = Parsing.Range.merge(List(Span(4, 9), Span(2, 6)));
 
             Assert.Equal(Span(2, 9), merged);
-            Assert.Equal(Span(3, 5), Parsing.Range.merge(ListModule.OfArray(new[] { Span(3, 5) })));
+            Assert.Equal(Span(3, 5), Parsing.Range.merge(List(Span(3, 5))));
             Assert.Throws<ArgumentException>(() => Parsing.Range.merge(FSharpList<Range>.Empty));
         }
 
