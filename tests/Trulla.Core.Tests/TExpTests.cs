@@ -28,6 +28,7 @@ namespace Trulla.Core.Tests
 
             Assert.Equal(new[] { 0, 1, 2, 3, 4 }, nodes.Select(node => node.Tag));
             Assert.True(nodes[0].IsText && nodes[1].IsHole && nodes[2].IsFor && nodes[3].IsIf && nodes[4].IsElse);
+            Assert.True(TExp.NewHole(Typed(MemberExp.NewIdentExp("x"), 1)).CompareTo(TExp.NewHole(Typed(MemberExp.NewIdentExp("x"), 2))) < 0);
             TExp again = Loop("x", "items", ", ", "inner");
             Assert.Equal(nodes[2], again);
             Assert.Equal(nodes[2].GetHashCode(), again.GetHashCode());
