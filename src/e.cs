@@ -1,3 +1,4 @@
+#pragma warning disable CS8981 // the lower-case name is the one its callers use
 namespace Trulla.Core
 {
     /// <summary>
