@@ -11,7 +11,7 @@ namespace Trulla.Core
     /// message.
     /// </summary>
     [Serializable]
-    [CompilationMapping(SourceConstructFlags.Exception)]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TrullaError : IEquatable<TrullaError>, IStructuralEquatable, IComparable<TrullaError>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -21,7 +21,7 @@ namespace Trulla.Core.Tests
             Assert.Equal(new TrullaError(Span(1, 2), "a"), errors[1]);
             Assert.Equal(new TrullaError(Span(1, 2), "a").GetHashCode(), errors[1].GetHashCode());
             Assert.NotEqual(new TrullaError(Span(1, 2), "a"), new TrullaError(Span(1, 3), "a"));
-            Assert.Contains("\"a\"", errors[1].ToString());
+            Assert.Contains("message = \"a\"", errors[1].ToString());
             Assert.Contains("hn = 2L", errors[1].ToString());
         }
     }
